@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// How UI elements scale to the screen.
+/// </summary>
+[Serializable]
+public enum UiScaleMode
+{
+    MatchWidth = 0,
+    MatchHeight = 1,
+    MatchHeightThenWidth_incomplete = 2,
+    Stretch = 3,
+}
