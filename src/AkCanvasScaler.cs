@@ -158,13 +158,16 @@ public class AkCanvasScaler : UnityEngine.MonoBehaviour
 				}
 				break;
 			case UiScaleMode.MatchHeight:
+				// Children right of centre move by topVar and those left of it by bottomVar.
+				if (!(rectTransform2.anchoredPosition.x <= 0))
 				{
-					// In MatchHeight every child gets both shifts, whatever side of centre it is
-					// on.
 					Vector2 anchoredPosition = rectTransform2.anchoredPosition;
 					anchoredPosition.x = rectTransform2.anchoredPosition.x + this.topVar;
 					rectTransform2.anchoredPosition = anchoredPosition;
-					anchoredPosition = rectTransform2.anchoredPosition;
+				}
+				if (!(rectTransform2.anchoredPosition.x >= 0))
+				{
+					Vector2 anchoredPosition = rectTransform2.anchoredPosition;
 					anchoredPosition.x = rectTransform2.anchoredPosition.x + this.bottomVar;
 					rectTransform2.anchoredPosition = anchoredPosition;
 				}

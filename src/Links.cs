@@ -22,18 +22,19 @@ public class Links : MonoBehaviour
     public virtual void Start()
     {
         // Range with ints excludes the upper bound, so targetTexture runs from 1 to
-        // textures.Length.
+        // textures.Length, and targetTyre likewise.
         this.targetTexture = UnityEngine.Random.Range(1, this.textures.Length + 1);
-        // targetTyre runs from 0 to tyres.Length minus 1, but the lookup below subtracts 1, so the
-        // value 0 would index -1.
-        this.targetTyre = UnityEngine.Random.Range(0, this.tyres.Length);
+        this.targetTyre = UnityEngine.Random.Range(1, this.tyres.Length + 1);
     }
 
     public virtual void Update()
     {
         // Changes apply only while the body has a Renderer.
         if(this.actualBody.GetComponent<Renderer>() != null) {
-            if(this.currentTexture != this.targetTexture) this.currentTexture = this.targetTexture;
+            if(this.currentTexture != this.targetTexture) {
+                this.currentTexture = this.targetTexture;
+                this.actualBody.GetComponent<Renderer>().material.mainTexture = this.textures[this.currentTexture - 1];
+            }
             if(this.currentTyre != this.targetTyre) {
                 this.currentTyre = this.targetTyre;
                 for (int i = 0; i < this.wheels.childCount; i++)

@@ -620,6 +620,31 @@ public class VehicleDisplayRotation : MonoBehaviour
             hideAlert(1);
             buyVehicleFlag = 0;
         }
+        // The displayed car shows the chosen paint and tyre; a choice that differs from the snapshot
+        // is saved when owned, or opens its buy alert when locked. Coming after the confirm step,
+        // this saves a bought choice in the same frame, and shows the snapshot again after Cancel.
+        currentUpperTransform.GetComponent<VehicleTextureLinks>().targetTexture = selectedColour;
+        currentUpperTransform.GetComponent<VehicleTextureLinks>().targetTyre = selectedTyre;
+        if (selectedColour != currentColour && !(alertGroup.gameObject.active))
+        {
+            if (PlayerPrefs.GetInt((string.Format("PaintStatus{0:F0}_{1:F0}", targetDisplayedCar, selectedColour))) == 1)
+            {
+                PlayerPrefs.SetInt((string.Format("SelectedColour{0:F0}", targetDisplayedCar)), selectedColour);
+                currentColour = selectedColour;
+            }
+            else
+                showAlert(2);
+        }
+        if (selectedTyre != currentTyre && !(alertGroup.gameObject.active))
+        {
+            if (PlayerPrefs.GetInt((string.Format("TyreStatus{0:F0}_{1:F0}", targetDisplayedCar, selectedTyre))) == 1)
+            {
+                PlayerPrefs.SetInt((string.Format("SelectedTyre{0:F0}", targetDisplayedCar)), selectedTyre);
+                currentTyre = selectedTyre;
+            }
+            else
+                showAlert(3);
+        }
     }
 
     /// <summary>

@@ -149,14 +149,13 @@ public class btn_Options : MonoBehaviour
         {
             PlayerPrefs.SetInt("ControlsType", 2);
             targetNormalTexture = lockNormalTexture;
-            // This label reads "CONTROL", while Start writes "CONTROLS".
-            label.text = "TOUCH\nCONTROL";
+            label.text = "TOUCH\nCONTROLS";
         }
         else if (PlayerPrefs.GetInt("ControlsType") == 2)
         {
             PlayerPrefs.SetInt("ControlsType", 1);
             targetNormalTexture = normalTexture;
-            label.text = "TILT\nCONTROL";
+            label.text = "TILT\nCONTROLS";
         }
 
         button.texture = targetNormalTexture;
