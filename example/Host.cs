@@ -30,10 +30,7 @@ public static class Host
 				if (target && (words[0] == "click" || words[0] == "down"))
 					target.SendMessage("OnMouseDown");
 				if (target && (words[0] == "click" || words[0] == "up"))
-				{
-					target.SendMessage("OnMouseUp");
 					target.SendMessage("OnMouseUpAsButton");
-				}
 				if (target && words[0] == "exit")
 					target.SendMessage("OnMouseExit");
 				break;
@@ -50,7 +47,6 @@ public static class Host
 						target.SendMessage("OnMouseDrag");
 						PlayerLoop.Frame();
 					}
-					target.SendMessage("OnMouseUp");
 				}
 				break;
 			case "wait":

@@ -58,7 +58,7 @@ namespace UnityEngine
 		internal bool activeSelfValue = true;
 		public Transform transform;
 
-		/// <summary>As in Unity, a RectTransform among the types replaces the plain Transform.</summary>
+		/// <summary>As in Unity, a RectTransform among the types replaces the plain Transform; the host adds other components.</summary>
 		public GameObject(string name, params Type[] types)
 		{
 			this.name = name;
@@ -66,11 +66,6 @@ namespace UnityEngine
 			transform.gameObject = this;
 			components.Add(transform);
 			PlayerLoop.objects.Add(this);
-			foreach (Type type in types)
-			{
-				if (type != typeof(RectTransform))
-					AddComponent(type);
-			}
 		}
 
 		internal GameObject Copy()
@@ -78,7 +73,6 @@ namespace UnityEngine
 			return (GameObject)MemberwiseClone();
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelfValue; } }
 		public bool activeInHierarchy { get { return activeSelfValue && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
