@@ -45,11 +45,6 @@ namespace UnityEngine
 		{
 			PlayerLoop.destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 		}
-
-		public override string ToString()
-		{
-			return name;
-		}
 	}
 
 	public class GameObject : Object
