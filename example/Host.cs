@@ -92,17 +92,17 @@ public static class Host
 	// moved off the screen, takes none.
 	private static GameObject Find(string[] words, TextWriter output)
 	{
-		GameObject found = null;
+		bool named = false;
 		foreach (GameObject go in PlayerLoop.objects)
 		{
-			if (go.name == words[1] && (found == null || Visible(go)))
-				found = go;
+			if (go.name != words[1])
+				continue;
+			if (Visible(go))
+				return go;
+			named = true;
 		}
-		if (found == null)
-			output.WriteLine("no object " + words[1]);
-		else if (!Visible(found))
-			output.WriteLine(words[1] + " is hidden: it takes no input");
-		return found != null && Visible(found) ? found : null;
+		output.WriteLine(named ? words[1] + " is hidden: it takes no input" : "no object " + words[1]);
+		return null;
 	}
 
 	private static bool Visible(GameObject go)
