@@ -130,25 +130,33 @@ public static class Host
 				output.WriteLine("texture " + go.name + " " + Name(gui.texture) + " " + gui.pixelInset);
 			if (text != null && text.enabled)
 				output.WriteLine("text " + go.name + ": " + text.text.Replace("\n", " "));
+			// Where the canvas fit put the text: its anchored position and scale.
 			if (uiText != null && uiText.enabled)
-				output.WriteLine("text " + go.name + ": " + uiText.text);
+				output.WriteLine("text " + go.name + ": " + uiText.text + " at " + ((RectTransform)go.transform).anchoredPosition + " scale " + go.transform.localScale);
 			if (car != null)
-				Car(output, go, go.GetComponent<Renderer>(), car.wheels);
+				Car(output, go, go.GetComponent<Renderer>(), car.wheels, "");
 			if (traffic != null)
-				Car(output, go, traffic.actualBody.GetComponent<Renderer>(), traffic.wheels);
-			if (text == null && go.name.EndsWith("(Clone)"))
+				Car(output, go, traffic.actualBody.GetComponent<Renderer>(), traffic.wheels, " at " + go.transform.position);
+			if (text == null && go.name.EndsWith("(Clone)") || go.GetComponent<AkMaskEffect>() != null)
 				output.WriteLine("object " + go.name + " at " + go.transform.position);
+			if (go.GetComponent<VehicleBase>() != null)
+				output.WriteLine(string.Format(CultureInfo.InvariantCulture, "object {0} rotation {1:0.#}", go.name, Rotation(go)));
 		}
 		output.WriteLine("camera at " + Camera.main.transform.position);
 		output.WriteLine("sounds: " + (PlayerLoop.sounds.Count == 0 ? "none" : string.Join(", ", PlayerLoop.sounds)));
 		PlayerLoop.sounds.Clear();
 	}
 
-	private static void Car(TextWriter output, GameObject go, Renderer body, Transform wheels)
+	private static void Car(TextWriter output, GameObject go, Renderer body, Transform wheels, string where)
 	{
-		float rotation = (go.transform.eulerAngles.y % 360 + 360) % 360;
-		output.WriteLine(string.Format(CultureInfo.InvariantCulture, "car {0} paint {1} tyre {2} rotation {3:0.#}", go.name, Name(body.material.mainTexture),
-			Name(wheels.GetChild(0).GetComponent<Renderer>().material.mainTexture), rotation));
+		output.WriteLine(string.Format(CultureInfo.InvariantCulture, "car {0} paint {1} tyre {2} rotation {3:0.#}{4}", go.name, Name(body.material.mainTexture),
+			Name(wheels.GetChild(0).GetComponent<Renderer>().material.mainTexture), Rotation(go), where));
+	}
+
+	// The turn about the vertical axis, 0 to 360.
+	private static float Rotation(GameObject go)
+	{
+		return (go.transform.eulerAngles.y % 360 + 360) % 360;
 	}
 
 	private static string Name(Texture texture)

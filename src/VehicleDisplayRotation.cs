@@ -621,8 +621,9 @@ public class VehicleDisplayRotation : MonoBehaviour
             buyVehicleFlag = 0;
         }
         // The displayed car shows the chosen paint and tyre; a choice that differs from the snapshot
-        // is saved when owned, or opens its buy alert when locked. Coming after the confirm step,
-        // this saves a bought choice in the same frame, and shows the snapshot again after Cancel.
+        // is saved when owned, or opens its buy alert when locked (alert 5 when the price is more
+        // than availableCash, as for cars and upgrades). Coming after the confirm step, this saves
+        // a bought choice in the same frame, and shows the snapshot again after Cancel.
         currentUpperTransform.GetComponent<VehicleTextureLinks>().targetTexture = selectedColour;
         currentUpperTransform.GetComponent<VehicleTextureLinks>().targetTyre = selectedTyre;
         if (selectedColour != currentColour && !(alertGroup.gameObject.active))
@@ -632,8 +633,10 @@ public class VehicleDisplayRotation : MonoBehaviour
                 PlayerPrefs.SetInt((string.Format("SelectedColour{0:F0}", targetDisplayedCar)), selectedColour);
                 currentColour = selectedColour;
             }
-            else
+            else if (availableCash >= paintPrice[selectedColour])
                 showAlert(2);
+            else
+                showAlert(5);
         }
         if (selectedTyre != currentTyre && !(alertGroup.gameObject.active))
         {
@@ -642,8 +645,10 @@ public class VehicleDisplayRotation : MonoBehaviour
                 PlayerPrefs.SetInt((string.Format("SelectedTyre{0:F0}", targetDisplayedCar)), selectedTyre);
                 currentTyre = selectedTyre;
             }
-            else
+            else if (availableCash >= tyrePrice[selectedTyre])
                 showAlert(3);
+            else
+                showAlert(5);
         }
     }
 

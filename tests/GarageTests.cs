@@ -138,20 +138,21 @@ public class GarageTests
 	[Fact]
 	public void PaintAndTyreChoicesShowOnTheCarAndLockedOnesAreBoughtOrRolledBack()
 	{
-		Game.LaunchWithCoins(5000);
+		Game.LaunchWithCoins(2000);
 		Game.Do("click Paint2");
 		Assert.Equal(2, PlayerPrefs.GetInt("SelectedColour1"));
 		string screen = Game.Do("click Paint4", "show");
 		Assert.Contains("car Car1 paint paint4", screen);
 		Assert.Contains("texture Paint4 glow", screen);
-		Assert.Contains("text Label(Clone): 1000", screen);
+		// The alert's label is the one made at z 7, so its text stands one unit deeper.
+		Assert.Equal("1000", PlayerLoop.objects.Find(go => go.transform.position.z == 8).GetComponent<GUIText>().text);
 		Assert.Contains("texture Alert alert2", Game.Do("wait 0.02", "show"));
 		Assert.Contains("car Car1 paint paint2", Game.Do("click Cancel", "show"));
 		Assert.Equal(2, PlayerPrefs.GetInt("SelectedColour1"));
 
 		Game.Do("click Paint4", "click Buy");
 		Assert.Equal(1, PlayerPrefs.GetInt("PaintStatus1_4"));
-		Assert.Equal(4000, PlayerPrefs.GetInt("TotalCoins"));
+		Assert.Equal(1000, PlayerPrefs.GetInt("TotalCoins"));
 		Assert.Equal(4, PlayerPrefs.GetInt("SelectedColour1"));
 		Assert.Equal("paint4", Game.Get<Renderer>("Reflection1").material.mainTexture.name);
 		Game.Do("wait 0.02");
@@ -161,7 +162,20 @@ public class GarageTests
 		Assert.Contains("car Car1 paint paint4 tyre tyre5", screen);
 		Assert.Equal("tyre5", Game.Get<Transform>("ReflectionWheels").GetChild(3).GetComponent<Renderer>().material.mainTexture.name);
 		Assert.Equal(5, PlayerPrefs.GetInt("SelectedTyre1"));
-		Assert.Equal(3000, PlayerPrefs.GetInt("TotalCoins"));
+		Assert.Equal(0, PlayerPrefs.GetInt("TotalCoins"));
+
+		// With too few coins a locked choice offers Get coins, not Buy, and Cancel rolls it back.
+		screen = Game.Do("click Tyre8", "wait 0.1", "show");
+		Assert.Contains("texture Alert alert8", screen);
+		Assert.Contains("texture GetCoins", screen);
+		Assert.DoesNotContain("texture Buy", screen);
+		Assert.Contains("tyre tyre5", Game.Do("click Cancel", "show"));
+		screen = Game.Do("click PaintTab", "click Paint5", "wait 0.1", "show");
+		Assert.Contains("texture Alert alert8", screen);
+		Assert.Contains("paint paint4", Game.Do("click Cancel", "show"));
+		Assert.Equal(0, PlayerPrefs.GetInt("TyreStatus1_8"));
+		Assert.Equal(0, PlayerPrefs.GetInt("PaintStatus1_5"));
+		Assert.Equal(0, PlayerPrefs.GetInt("TotalCoins"));
 	}
 
 	[Fact]

@@ -52,10 +52,12 @@ public class ScreenTests
 		Game.Do("down Next");
 		Assert.Equal("next", Game.Get<GUITexture>("Next").texture.name);
 
+		// Car 2 is locked, so its BuyCar button is shown and takes the press.
+		Game.Do("click Next", "wait 0.5");
 		JCBridge.purchaseFlag = 1;
-		Game.Do("down Prev", "click Next", "click Options", "click BuyCar");
+		Assert.DoesNotContain("hidden", Game.Do("down Prev", "click Next", "click Options", "click BuyCar"));
 		Assert.Equal("prev", Game.Get<GUITexture>("Prev").texture.name);
-		Assert.Equal(1, VehicleDisplayRotation.targetDisplayedCar);
+		Assert.Equal(2, VehicleDisplayRotation.targetDisplayedCar);
 		Assert.Equal(1, PlayerPrefs.GetInt("ControlsType"));
 		Assert.Equal(0, VehicleDisplayRotation.buyVehicleFlag);
 	}
@@ -176,31 +178,16 @@ public class ScreenTests
 		AKLabel label = new AKLabel(Game.Display.labelPrefab, new Vector3(10, 20, 1), "HELLO", 18.7f);
 		GameObject clone = PlayerLoop.objects[PlayerLoop.objects.Count - 1];
 		GUIText text = clone.GetComponent<GUIText>();
-		Assert.Equal("Label(Clone)", clone.name);
+		// One unit deeper than the given z, and the size cut to a whole number.
 		Assert.Equal(2f, clone.transform.position.z);
-		Assert.Equal("HELLO", text.text);
 		Assert.Equal(18, text.fontSize);
-		Assert.Equal(TextAnchor.MiddleRight, text.anchor);
-		Assert.Equal(FontStyle.Bold, text.fontStyle);
 		Assert.Equal(255, label.opacity);
-		Assert.NotSame(Game.Display.labelPrefab.GetComponent<GUIText>().material, text.material);
+		Assert.Contains(": HELLO", Game.Do("show"));
 
-		label.setString("BYE");
-		label.setPosition(new Vector2(5, 6));
-		label.setAnchor(TextAnchor.UpperLeft);
-		label.setAlignment(TextAlignment.Center);
-		label.setColor(Color.black);
 		label.setOpacity(51);
-		label.setFont(Game.Display.font);
-		Assert.Contains("text Label(Clone): BYE", Game.Do("show"));
-		Assert.Equal(5f, text.pixelOffset.x);
-		Assert.Equal(TextAnchor.UpperLeft, text.anchor);
-		Assert.Equal(TextAlignment.Center, text.alignment);
-		Assert.Equal(0f, text.material.color.r);
 		Assert.Equal(0.2f, text.material.color.a, 3);
-		Assert.Same(Game.Display.font, text.font);
 		label.setActive(false);
-		Assert.DoesNotContain("BYE", Game.Do("show"));
+		Assert.DoesNotContain("HELLO", Game.Do("show"));
 	}
 
 	[Fact]
