@@ -137,7 +137,7 @@ public static class Host
 				Car(output, go, go.GetComponent<Renderer>(), car.wheels, "");
 			if (traffic != null)
 				Car(output, go, traffic.actualBody.GetComponent<Renderer>(), traffic.wheels, " at " + go.transform.position);
-			if (text == null && go.name.EndsWith("(Clone)") || go.GetComponent<AkMaskEffect>() != null)
+			if ((text == null && go.name.EndsWith("(Clone)")) || go.GetComponent<AkMaskEffect>() != null)
 				output.WriteLine("object " + go.name + " at " + go.transform.position);
 			if (go.GetComponent<VehicleBase>() != null)
 				output.WriteLine(string.Format(CultureInfo.InvariantCulture, "object {0} rotation {1:0.#}", go.name, Rotation(go)));
