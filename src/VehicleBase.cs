@@ -13,15 +13,14 @@ public class VehicleBase : UnityEngine.MonoBehaviour
 	/**/
 	public virtual void Update()
 	{
-		// Spin decays by 0.01 per frame towards zero; a tiny leftover under 0.01 swings sign and
-		// keeps flickering.
+		// Spin decays by 0.01 per frame towards zero and stops there.
 		if (!(speed <= 0))
 		{
-			speed -= 0.01f;
+			speed = speed > 0.01f ? speed - 0.01f : 0;
 		}
 		if (!(speed >= 0))
 		{
-			speed += 0.01f;
+			speed = speed < -0.01f ? speed + 0.01f : 0;
 		}
 		// Per-frame rotation scales with frame time, about 60 degrees per second per unit of
 		// speed.

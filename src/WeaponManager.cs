@@ -55,8 +55,10 @@ public class WeaponManager : MonoBehaviour
             // weapons.Length.
             this.weapons[this.targetWeapon - 1].gameObject.SetActive(true);
             this.targetCar = this.weapons[this.targetWeapon - 1].transform;
-            // While paused the swap happens without the drop-in animation.
+            // While paused the swap happens without the drop-in animation, so the old vehicle is
+            // hidden at once.
             if(Monitor.isPaused == 0) this.StartCoroutine(this.MoveDown(WeaponManager.currentCar, this.targetCar));
+            else WeaponManager.currentCar.gameObject.SetActive(false);
             this.currentWeapon = this.targetWeapon;
             WeaponManager.currentCar = this.targetCar;
         }
@@ -85,11 +87,12 @@ public class WeaponManager : MonoBehaviour
         iTween.MoveTo(newCar.gameObject, iTween.Hash("position", actualPosition, "time", 0.3f, "isLocal", true));
         iTween.ShakePosition(Camera.main.gameObject, ht);
         yield return new WaitForSeconds(0.25f);
-        if(oldCar != null) {
+        // A swap back within the 0.4 s makes the old vehicle current again; it stays in place and on.
+        if(oldCar != null && oldCar != WeaponManager.currentCar) {
             Vector3 oldCarActualPosition = oldCar.transform.localPosition;
             iTween.MoveTo(oldCar.gameObject, iTween.Hash("position", new Vector3(0f, oldCarActualPosition.y - 5, 0f), "time", 0.15f, "isLocal", true));
             yield return new WaitForSeconds(0.15f);
-            oldCar.gameObject.SetActive(false);
+            if(oldCar != WeaponManager.currentCar) oldCar.gameObject.SetActive(false);
             Vector3 ct = oldCar.transform.localPosition;
             ct.y = oldCarActualPosition.y;
             oldCar.transform.localPosition = ct;

@@ -31,6 +31,12 @@ public class GamePlayTests
 		Assert.Equal(new Vector3(0, 8, -12).ToString(), camera.position.ToString());
 		Assert.Contains("object Effect(Clone)", screen);
 		Assert.DoesNotContain("Effect", Game.Do("wait 0.3", "show"));
+
+		// Back to car 2 before car 3 has landed: car 2 stays on and in place, car 3 goes.
+		Game.Do("power 4", "wait 0.1", "power 3", "wait 0.5");
+		Assert.True(car2.gameObject.activeSelf);
+		Assert.Equal(0f, car2.localPosition.y);
+		Assert.False(Game.Get<Transform>("Car3").gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -41,6 +47,7 @@ public class GamePlayTests
 		Game.Do("power 4");
 		Transform car3 = Game.Get<Transform>("Car3");
 		Assert.True(car3.gameObject.activeSelf);
+		Assert.False(Game.Get<Transform>("Car1").gameObject.activeSelf);
 		Assert.Equal(0f, car3.localPosition.y);
 		Assert.Null(car3.GetComponent<iTween>());
 		Assert.DoesNotContain("Effect", Game.Do("wait 0.5", "show"));
