@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 using UnityEngine.UI;
 
 [Serializable]
@@ -191,9 +188,9 @@ public class VehicleDisplayRotation : MonoBehaviour
         {
             for (int i = 1; i <= 8; i++)
             {
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("SpeedPercent", i), (int)speedPercent[i]);
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("HandlingPercent", i), (int)handlingPercent[i]);
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("BrakePercent", i), (int)breakPercent[i]);
+                PlayerPrefs.SetInt("SpeedPercent" + i, (int)speedPercent[i]);
+                PlayerPrefs.SetInt("HandlingPercent" + i, (int)handlingPercent[i]);
+                PlayerPrefs.SetInt("BrakePercent" + i, (int)breakPercent[i]);
                 PlayerPrefs.SetInt((string.Format("SelectedColour{0:F0}", i)), 1);
                 PlayerPrefs.SetInt((string.Format("SelectedTyre{0:F0}", i)), 1);
                 PlayerPrefs.SetInt((string.Format("VehicleStatus{0:F0}", i)), 0);
@@ -232,9 +229,9 @@ public class VehicleDisplayRotation : MonoBehaviour
         selectedTyre = PlayerPrefs.GetInt((string.Format("SelectedTyre{0:F0}", targetDisplayedCar)), 1);
         // The stock percentages are the defaults, so a car whose keys were never written reads as
         // un-upgraded.
-        speedSelected = PlayerPrefs.GetInt(RuntimeServices.op_Addition("SpeedPercent", targetDisplayedCar), (int)speedPercent[targetDisplayedCar]);
-        handlingSelected = PlayerPrefs.GetInt(RuntimeServices.op_Addition("HandlingPercent", targetDisplayedCar), (int)handlingPercent[targetDisplayedCar]);
-        breakSelected = PlayerPrefs.GetInt(RuntimeServices.op_Addition("BrakePercent", targetDisplayedCar), (int)breakPercent[targetDisplayedCar]);
+        speedSelected = PlayerPrefs.GetInt("SpeedPercent" + targetDisplayedCar, (int)speedPercent[targetDisplayedCar]);
+        handlingSelected = PlayerPrefs.GetInt("HandlingPercent" + targetDisplayedCar, (int)handlingPercent[targetDisplayedCar]);
+        breakSelected = PlayerPrefs.GetInt("BrakePercent" + targetDisplayedCar, (int)breakPercent[targetDisplayedCar]);
         // Only slots 1 to 3 are used (speed, handling, brake), matching selectedUpgrade values 1
         // to 3; 0 means no upgrade chosen.
         upgradePrice = new int[5];
@@ -260,7 +257,7 @@ public class VehicleDisplayRotation : MonoBehaviour
         lockGroup.gameObject.active = false;
         alertGroup.gameObject.active = false;
         featuresVisible = true;
-        totalVehicles = Extensions.get_length((Array)vehiclesArray);
+        totalVehicles = vehiclesArray.Length;
         currentSelectedItem = 2;
         buyVehicleFlag = 0;
         selectedUpgrade = 0;
@@ -292,7 +289,7 @@ public class VehicleDisplayRotation : MonoBehaviour
         Rect breakLineInset = breakMaxLine.pixelInset;
         breakLineInset.x = breakBar.pixelInset.x + breakWidth * breakMaximum[targetDisplayedCar] / 100;
         breakMaxLine.pixelInset = breakLineInset;
-        for (int i = 0; i < Extensions.get_length((Array)vehiclesArray); i++)
+        for (int i = 0; i < vehiclesArray.Length; i++)
         {
             vehiclesArray[i].gameObject.active = false;
             vehiclesReflectonArray[i].gameObject.active = false;
@@ -316,7 +313,7 @@ public class VehicleDisplayRotation : MonoBehaviour
         breakLabel222 = new AKLabel(labelPrefab, new Vector3(-Screen.width / 2f + (breakBar.pixelInset.x + breakWidth) + Screen.width * 0.01f, -Screen.height / 2f + breakBar.pixelInset.y - Screen.width * 0.005f, 1), string.Format("{0:F0}", breakSelected), fontSize);
         breakLabel222.setAnchor(TextAnchor.LowerLeft);
         breakLabel222.setAlignment(TextAlignment.Left);
-        totalCoinsLabel.text = RuntimeServices.op_Addition(string.Empty, availableCash);
+        totalCoinsLabel.text = availableCash.ToString();
         alertLabel = new AKLabel(labelPrefab, new Vector3(15 * Screen.width / 1024, 42 * Screen.height / 768, 7), string.Format("DO YOU WANT TO BUY THIS ITEM FOR \n{0:F0} CASH?", availableCash), fontSize * 1.3f);
         alertLabel.setAnchor(TextAnchor.MiddleLeft);
         alertLabel.setAlignment(TextAlignment.Center);
@@ -366,7 +363,7 @@ public class VehicleDisplayRotation : MonoBehaviour
         if (currentlyDisplayedCar != targetDisplayedCar)
         {
             currentlyDisplayedCar = targetDisplayedCar;
-            for (int i = 0; i < Extensions.get_length((Array)vehiclesArray); i++)
+            for (int i = 0; i < vehiclesArray.Length; i++)
             {
                 vehiclesArray[i].gameObject.active = false;
                 vehiclesReflectonArray[i].gameObject.active = false;
@@ -377,9 +374,9 @@ public class VehicleDisplayRotation : MonoBehaviour
             // The displayed car is saved straight away, so leaving the screen keeps it selected
             // even when it is locked.
             PlayerPrefs.SetInt("SelectedCar", targetDisplayedCar);
-            speedSelected = PlayerPrefs.GetInt(RuntimeServices.op_Addition("SpeedPercent", targetDisplayedCar), (int)speedPercent[targetDisplayedCar]);
-            handlingSelected = PlayerPrefs.GetInt(RuntimeServices.op_Addition("HandlingPercent", targetDisplayedCar), (int)handlingPercent[targetDisplayedCar]);
-            breakSelected = PlayerPrefs.GetInt(RuntimeServices.op_Addition("BrakePercent", targetDisplayedCar), (int)breakPercent[targetDisplayedCar]);
+            speedSelected = PlayerPrefs.GetInt("SpeedPercent" + targetDisplayedCar, (int)speedPercent[targetDisplayedCar]);
+            handlingSelected = PlayerPrefs.GetInt("HandlingPercent" + targetDisplayedCar, (int)handlingPercent[targetDisplayedCar]);
+            breakSelected = PlayerPrefs.GetInt("BrakePercent" + targetDisplayedCar, (int)breakPercent[targetDisplayedCar]);
             // Upgrade prices are per car, so they are rebuilt from the new car's saved stats.
             upgradePrice[1] = (int)(((speedSelected - speedPercent[targetDisplayedCar]) / 5 + 1) * 500);
             upgradePrice[2] = (int)(((handlingSelected - handlingPercent[targetDisplayedCar]) / 5 + 1) * 500);
@@ -433,12 +430,12 @@ public class VehicleDisplayRotation : MonoBehaviour
                 if (vehiclePrice[currentlyDisplayedCar] > 100)
                 {
                     cashGuiOnLock.gameObject.SetActive(true);
-                    vehiclePriceLabel.setString(RuntimeServices.op_Addition(string.Empty, vehiclePrice[currentlyDisplayedCar]));
+                    vehiclePriceLabel.setString(vehiclePrice[currentlyDisplayedCar].ToString());
                 }
                 else
                 {
                     cashGuiOnLock.gameObject.SetActive(false);
-                    vehiclePriceLabel.setString(RuntimeServices.op_Addition("$ 0.", vehiclePrice[currentlyDisplayedCar]));
+                    vehiclePriceLabel.setString("$ 0." + vehiclePrice[currentlyDisplayedCar]);
                 }
             }
             else
@@ -501,8 +498,8 @@ public class VehicleDisplayRotation : MonoBehaviour
         // confirms currentPurchase, 4 cancels; 3 and 4 are set outside this class.
         if (buyVehicleFlag == 1)
         {
-            print(RuntimeServices.op_Addition("availableCash: ", availableCash));
-            print(RuntimeServices.op_Addition("vehiclePrice: ", vehiclePrice[currentlyDisplayedCar]));
+            print("availableCash: " + availableCash);
+            print("vehiclePrice: " + vehiclePrice[currentlyDisplayedCar]);
             // The same 100 threshold decides between the coin alert and the in-app request.
             if (vehiclePrice[currentlyDisplayedCar] > 100)
             {
@@ -563,27 +560,27 @@ public class VehicleDisplayRotation : MonoBehaviour
             {
                 // Stats are re-read before adding 5, so the increment always builds on the saved
                 // value.
-                speedSelected = PlayerPrefs.GetInt(RuntimeServices.op_Addition("SpeedPercent", targetDisplayedCar), (int)speedPercent[targetDisplayedCar]);
-                handlingSelected = PlayerPrefs.GetInt(RuntimeServices.op_Addition("HandlingPercent", targetDisplayedCar), (int)handlingPercent[targetDisplayedCar]);
-                breakSelected = PlayerPrefs.GetInt(RuntimeServices.op_Addition("BrakePercent", targetDisplayedCar), (int)breakPercent[targetDisplayedCar]);
+                speedSelected = PlayerPrefs.GetInt("SpeedPercent" + targetDisplayedCar, (int)speedPercent[targetDisplayedCar]);
+                handlingSelected = PlayerPrefs.GetInt("HandlingPercent" + targetDisplayedCar, (int)handlingPercent[targetDisplayedCar]);
+                breakSelected = PlayerPrefs.GetInt("BrakePercent" + targetDisplayedCar, (int)breakPercent[targetDisplayedCar]);
                 switch (selectedUpgrade)
                 {
                     case 1:
-                        PlayerPrefs.SetInt(RuntimeServices.op_Addition("SpeedPercent", targetDisplayedCar), (int)(speedSelected + 5));
+                        PlayerPrefs.SetInt("SpeedPercent" + targetDisplayedCar, (int)(speedSelected + 5));
                         break;
                     case 2:
-                        PlayerPrefs.SetInt(RuntimeServices.op_Addition("HandlingPercent", targetDisplayedCar), (int)(handlingSelected + 5));
+                        PlayerPrefs.SetInt("HandlingPercent" + targetDisplayedCar, (int)(handlingSelected + 5));
                         break;
                     case 3:
-                        PlayerPrefs.SetInt(RuntimeServices.op_Addition("BrakePercent", targetDisplayedCar), (int)(breakSelected + 5));
+                        PlayerPrefs.SetInt("BrakePercent" + targetDisplayedCar, (int)(breakSelected + 5));
                         break;
                 }
                 // The coins taken must use upgradePrice before it is rebuilt below, or the player
                 // would be charged the next step's price.
                 PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - upgradePrice[selectedUpgrade]);
-                speedSelected = PlayerPrefs.GetInt(RuntimeServices.op_Addition("SpeedPercent", targetDisplayedCar), (int)speedPercent[targetDisplayedCar]);
-                handlingSelected = PlayerPrefs.GetInt(RuntimeServices.op_Addition("HandlingPercent", targetDisplayedCar), (int)handlingPercent[targetDisplayedCar]);
-                breakSelected = PlayerPrefs.GetInt(RuntimeServices.op_Addition("BrakePercent", targetDisplayedCar), (int)breakPercent[targetDisplayedCar]);
+                speedSelected = PlayerPrefs.GetInt("SpeedPercent" + targetDisplayedCar, (int)speedPercent[targetDisplayedCar]);
+                handlingSelected = PlayerPrefs.GetInt("HandlingPercent" + targetDisplayedCar, (int)handlingPercent[targetDisplayedCar]);
+                breakSelected = PlayerPrefs.GetInt("BrakePercent" + targetDisplayedCar, (int)breakPercent[targetDisplayedCar]);
                 upgradePrice[1] = (int)(((speedSelected - speedPercent[targetDisplayedCar]) / 5 + 1) * 500);
                 upgradePrice[2] = (int)(((handlingSelected - handlingPercent[targetDisplayedCar]) / 5 + 1) * 500);
                 upgradePrice[3] = (int)(((breakSelected - breakPercent[targetDisplayedCar]) / 5 + 1) * 500);
@@ -689,7 +686,7 @@ public class VehicleDisplayRotation : MonoBehaviour
     {
         GetComponent<AudioSource>().PlayOneShot(cashSound);
         availableCash = PlayerPrefs.GetInt("TotalCoins", 0);
-        totalCoinsLabel.text = RuntimeServices.op_Addition(string.Empty, availableCash);
+        totalCoinsLabel.text = availableCash.ToString();
     }
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Selection button for the garage screen; btnType picks the role: 1 selects a category, 2 a paint,
