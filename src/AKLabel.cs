@@ -15,7 +15,7 @@ public class AKLabel
 	/**/
 	public AKLabel(Transform prefab, Vector3 pos, string text, float size)
 	{
-		this.position = (Vector2)pos;
+		this.position = pos;
 		// Spawned at viewport centre, one unit deeper than pos.z; the real placement comes from
 		// the pixel offset.
 		this.self = Object.Instantiate<Transform>(prefab, new Vector3(0.5f, 0.5f, pos.z + 1), Quaternion.identity);

@@ -824,13 +824,13 @@ public class VehicleDisplayRotation : MonoBehaviour
     public virtual void OnMouseDown()
     {
         // Only x and y are kept; the drag uses screen pixel differences.
-        Vector3 point = (Vector3)new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+        Vector3 point = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
         prevPoint = point;
     }
 
     public virtual void OnMouseDrag()
     {
-        Vector3 point = (Vector3)new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+        Vector3 point = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
         // Dragging left turns the car one way and dragging right the other; a 40-pixel move gives
         // 8, clamped to 5 degrees per event.
         speed = (prevPoint.x - point.x) / 5;

@@ -81,7 +81,7 @@ public class btn_Options : MonoBehaviour
         ///</summary>
         if (SoundBase.Instance != null)
         {
-            ((AudioSource)SoundBase.Instance.GetComponent(typeof(AudioSource))).PlayOneShot(SoundBase.Instance.click);
+            SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.click);
         }
         // Shrink from the current inset, not from ActualHeight, so two presses with no release
         // would shrink it twice.

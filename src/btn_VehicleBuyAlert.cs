@@ -26,7 +26,7 @@ public class btn_VehicleBuyAlert : MonoBehaviour
 
         if (SoundBase.Instance != null)
         {
-            ((AudioSource)SoundBase.Instance.GetComponent(typeof(AudioSource))).PlayOneShot(SoundBase.Instance.click);
+            SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.click);
         }
         VehicleDisplayRotation.buyVehicleFlag = 1;
     }

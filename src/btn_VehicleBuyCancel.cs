@@ -21,7 +21,7 @@ public class btn_VehicleBuyCancel : MonoBehaviour
     {
         if (SoundBase.Instance != null)
         {
-            ((AudioSource)SoundBase.Instance.GetComponent(typeof(AudioSource))).PlayOneShot(SoundBase.Instance.click);
+            SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.click);
         }
         // 4 is the value this cancel button writes; confirm writes 3 and the buy alert writes 1.
         VehicleDisplayRotation.buyVehicleFlag = 4;

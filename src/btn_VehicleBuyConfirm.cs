@@ -24,7 +24,7 @@ public class btn_VehicleBuyConfirm : MonoBehaviour
     {
         if (SoundBase.Instance != null)
         {
-            ((AudioSource)SoundBase.Instance.GetComponent(typeof(AudioSource))).PlayOneShot(SoundBase.Instance.click);
+            SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.click);
         }
         VehicleDisplayRotation.buyVehicleFlag = 3;
     }

@@ -22,9 +22,9 @@ public class btn_VehicleDisplayShop : MonoBehaviour
     {
         if (SoundBase.Instance != null)
         {
-            ((AudioSource)SoundBase.Instance.GetComponent(typeof(AudioSource))).PlayOneShot(SoundBase.Instance.click);
+            SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.click);
         }
-        ((GameObject)loading.gameObject).SetActive(true);
+        loading.gameObject.SetActive(true);
         UnityEngine.SceneManagement.SceneManager.LoadScene("Shop");
     }
 

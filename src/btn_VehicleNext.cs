@@ -24,7 +24,7 @@ public class btn_VehicleNext : MonoBehaviour
 
         if (SoundBase.Instance != null)
         {
-            ((AudioSource)SoundBase.Instance.GetComponent(typeof(AudioSource))).PlayOneShot(SoundBase.Instance.click);
+            SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.click);
         }
         // The 1-based target index stops at totalVehicles; it never wraps around to the first car.
         if (VehicleDisplayRotation.targetDisplayedCar < VehicleDisplayRotation.totalVehicles)

@@ -17,17 +17,17 @@ public class btn_VehiclePlay : MonoBehaviour
         if (SoundBase.Instance != null)
         {
 
-            ((AudioSource)SoundBase.Instance.GetComponent(typeof(AudioSource))).PlayOneShot(SoundBase.Instance.click);
+            SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.click);
         }
 
         // The click was just started on the same AudioSource, so isPlaying is normally true here
         // and Stop also cuts the click sound.
-        if (SoundBase.Instance != null && ((AudioSource)SoundBase.Instance.GetComponent(typeof(AudioSource))).isPlaying)
+        if (SoundBase.Instance != null && SoundBase.Instance.GetComponent<AudioSource>().isPlaying)
         {
-            ((AudioSource)SoundBase.Instance.GetComponent(typeof(AudioSource))).Stop();
+            SoundBase.Instance.GetComponent<AudioSource>().Stop();
         }
 
-        ((GameObject)loading.gameObject).SetActive(true);
+        loading.gameObject.SetActive(true);
         UnityEngine.SceneManagement.SceneManager.LoadScene("GamePlay");
     }
 

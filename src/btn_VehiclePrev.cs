@@ -24,7 +24,7 @@ public class btn_VehiclePrev : MonoBehaviour
 
         if (SoundBase.Instance != null)
         {
-            ((AudioSource)SoundBase.Instance.GetComponent(typeof(AudioSource))).PlayOneShot(SoundBase.Instance.click);
+            SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.click);
         }
         // Index 1 is the lowest; pressing at the first car only plays the click.
         if (VehicleDisplayRotation.targetDisplayedCar > 1)
