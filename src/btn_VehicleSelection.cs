@@ -53,7 +53,6 @@ public class btn_VehicleSelection : MonoBehaviour
 
     public virtual void Update()
     {
-        bool z = true;
         if(this.btnType == 1) {
             if(VehicleDisplayRotation.currentSelectedItem == this.btnNumber && this.GetComponent<GUITexture>().texture != this.glowTexture) this.GetComponent<GUITexture>().texture = this.glowTexture;
             if(VehicleDisplayRotation.currentSelectedItem != this.btnNumber && this.GetComponent<GUITexture>().texture != this.normalTexture) this.GetComponent<GUITexture>().texture = this.normalTexture;
@@ -62,24 +61,24 @@ public class btn_VehicleSelection : MonoBehaviour
         // btnType.
         if(this.btnType == 2 || this.btnType == 3 || this.btnType == 4) {
             if(VehicleDisplayRotation.currentSelectedItem == this.btnType && !this.GetComponent<GUITexture>().enabled) this.GetComponent<GUITexture>().enabled = true;
-            if(VehicleDisplayRotation.currentSelectedItem != this.btnType && this.GetComponent<GUITexture>().enabled == z) this.GetComponent<GUITexture>().enabled = false;
+            if(VehicleDisplayRotation.currentSelectedItem != this.btnType && this.GetComponent<GUITexture>().enabled) this.GetComponent<GUITexture>().enabled = false;
             // The selection border follows whichever visible button matches the current vehicle's
             // chosen paint or tyre.
-            if(VehicleDisplayRotation.currentSelectedItem == 2 && VehicleDisplayRotation.currentUpperTransform.GetComponent<VehicleTextureLinks>().targetTexture == this.btnNumber && this.GetComponent<GUITexture>().enabled == z) VehicleDisplayRotation.colourBorderPosition = new Vector2(this.GetComponent<GUITexture>().pixelInset.x, this.GetComponent<GUITexture>().pixelInset.y);
-            if(VehicleDisplayRotation.currentSelectedItem == 3 && VehicleDisplayRotation.currentUpperTransform.GetComponent<VehicleTextureLinks>().targetTyre == this.btnNumber && this.GetComponent<GUITexture>().enabled == z) VehicleDisplayRotation.colourBorderPosition = new Vector2(this.GetComponent<GUITexture>().pixelInset.x, this.GetComponent<GUITexture>().pixelInset.y);
+            if(VehicleDisplayRotation.currentSelectedItem == 2 && VehicleDisplayRotation.currentUpperTransform.GetComponent<VehicleTextureLinks>().targetTexture == this.btnNumber && this.GetComponent<GUITexture>().enabled) VehicleDisplayRotation.colourBorderPosition = new Vector2(this.GetComponent<GUITexture>().pixelInset.x, this.GetComponent<GUITexture>().pixelInset.y);
+            if(VehicleDisplayRotation.currentSelectedItem == 3 && VehicleDisplayRotation.currentUpperTransform.GetComponent<VehicleTextureLinks>().targetTyre == this.btnNumber && this.GetComponent<GUITexture>().enabled) VehicleDisplayRotation.colourBorderPosition = new Vector2(this.GetComponent<GUITexture>().pixelInset.x, this.GetComponent<GUITexture>().pixelInset.y);
             // Every Update check that uses priceLabel follows this null test, except the upgrade
             // price refresh below.
             if(this.priceLabel != null) if(!VehicleDisplayRotation.featuresVisible) {
-                if(this.priceLabel.active == z) this.priceLabel.setActive(false);
+                if(this.priceLabel.active) this.priceLabel.setActive(false);
             }
             else {
                 if(this.btnType == 2 || this.btnType == 3) {
-                    if(this.GetComponent<GUITexture>().enabled == z && this.GetComponent<GUITexture>().texture == this.glowTexture && !this.priceLabel.active) this.priceLabel.setActive(true);
-                    if(!this.GetComponent<GUITexture>().enabled || this.GetComponent<GUITexture>().texture == this.normalTexture) if(this.priceLabel.active == z) this.priceLabel.setActive(false);
+                    if(this.GetComponent<GUITexture>().enabled && this.GetComponent<GUITexture>().texture == this.glowTexture && !this.priceLabel.active) this.priceLabel.setActive(true);
+                    if(!this.GetComponent<GUITexture>().enabled || this.GetComponent<GUITexture>().texture == this.normalTexture) if(this.priceLabel.active) this.priceLabel.setActive(false);
                 }
                 if(this.btnType == 4) {
-                    if(this.GetComponent<GUITexture>().enabled == z && this.GetComponent<GUITexture>().texture != this.glowTexture && !this.priceLabel.active) this.priceLabel.setActive(true);
-                    if(!this.GetComponent<GUITexture>().enabled && this.priceLabel.active == z) this.priceLabel.setActive(false);
+                    if(this.GetComponent<GUITexture>().enabled && this.GetComponent<GUITexture>().texture != this.glowTexture && !this.priceLabel.active) this.priceLabel.setActive(true);
+                    if(!this.GetComponent<GUITexture>().enabled && this.priceLabel.active) this.priceLabel.setActive(false);
                 }
             }
         }
