@@ -68,9 +68,9 @@ public class VehicleDisplayRotation : MonoBehaviour
     private float handlingSelected;
     private float breakSelected;
     private int availableCash;
-    private AKLabel speedLabel222;
-    private AKLabel handlingLabel222;
-    private AKLabel breakLabel222;
+    private AKLabel speedLabel;
+    private AKLabel handlingLabel;
+    private AKLabel breakLabel;
     private AKLabel cashLabel;
     private AKLabel alertLabel;
     private AKLabel vehiclePriceLabel;
@@ -304,15 +304,15 @@ public class VehicleDisplayRotation : MonoBehaviour
         int fontSize = 20 * Screen.width / 1024;
         // Labels are placed just right of each bar's full width, converted from screen pixels to
         // coordinates centred on the screen.
-        speedLabel222 = new AKLabel(labelPrefab, new Vector3(-Screen.width / 2f + (speedBar.pixelInset.x + speedWidth) + Screen.width * 0.01f, -Screen.height / 2f + speedBar.pixelInset.y - Screen.width * 0.005f, 1), string.Format("{0:F0}", speedSelected), fontSize);
-        speedLabel222.setAnchor(TextAnchor.LowerLeft);
-        speedLabel222.setAlignment(TextAlignment.Left);
-        handlingLabel222 = new AKLabel(labelPrefab, new Vector3(-Screen.width / 2f + (handlingBar.pixelInset.x + handlingWidth) + Screen.width * 0.01f, -Screen.height / 2f + handlingBar.pixelInset.y - Screen.width * 0.005f, 1), string.Format("{0:F0}", handlingSelected), fontSize);
-        handlingLabel222.setAnchor(TextAnchor.LowerLeft);
-        handlingLabel222.setAlignment(TextAlignment.Left);
-        breakLabel222 = new AKLabel(labelPrefab, new Vector3(-Screen.width / 2f + (breakBar.pixelInset.x + breakWidth) + Screen.width * 0.01f, -Screen.height / 2f + breakBar.pixelInset.y - Screen.width * 0.005f, 1), string.Format("{0:F0}", breakSelected), fontSize);
-        breakLabel222.setAnchor(TextAnchor.LowerLeft);
-        breakLabel222.setAlignment(TextAlignment.Left);
+        speedLabel = new AKLabel(labelPrefab, new Vector3(-Screen.width / 2f + (speedBar.pixelInset.x + speedWidth) + Screen.width * 0.01f, -Screen.height / 2f + speedBar.pixelInset.y - Screen.width * 0.005f, 1), string.Format("{0:F0}", speedSelected), fontSize);
+        speedLabel.setAnchor(TextAnchor.LowerLeft);
+        speedLabel.setAlignment(TextAlignment.Left);
+        handlingLabel = new AKLabel(labelPrefab, new Vector3(-Screen.width / 2f + (handlingBar.pixelInset.x + handlingWidth) + Screen.width * 0.01f, -Screen.height / 2f + handlingBar.pixelInset.y - Screen.width * 0.005f, 1), string.Format("{0:F0}", handlingSelected), fontSize);
+        handlingLabel.setAnchor(TextAnchor.LowerLeft);
+        handlingLabel.setAlignment(TextAlignment.Left);
+        breakLabel = new AKLabel(labelPrefab, new Vector3(-Screen.width / 2f + (breakBar.pixelInset.x + breakWidth) + Screen.width * 0.01f, -Screen.height / 2f + breakBar.pixelInset.y - Screen.width * 0.005f, 1), string.Format("{0:F0}", breakSelected), fontSize);
+        breakLabel.setAnchor(TextAnchor.LowerLeft);
+        breakLabel.setAlignment(TextAlignment.Left);
         totalCoinsLabel.text = availableCash.ToString();
         alertLabel = new AKLabel(labelPrefab, new Vector3(15 * Screen.width / 1024, 42 * Screen.height / 768, 7), string.Format("DO YOU WANT TO BUY THIS ITEM FOR \n{0:F0} CASH?", availableCash), fontSize * 1.3f);
         alertLabel.setAnchor(TextAnchor.MiddleLeft);
@@ -396,9 +396,9 @@ public class VehicleDisplayRotation : MonoBehaviour
             Rect breakInset = breakBar.pixelInset;
             breakInset.width = breakWidth * breakSelected / 100;
             breakBar.pixelInset = breakInset;
-            speedLabel222.setString(string.Format("{0:F0}", speedSelected));
-            handlingLabel222.setString(string.Format("{0:F0}", handlingSelected));
-            breakLabel222.setString(string.Format("{0:F0}", breakSelected));
+            speedLabel.setString(string.Format("{0:F0}", speedSelected));
+            handlingLabel.setString(string.Format("{0:F0}", handlingSelected));
+            breakLabel.setString(string.Format("{0:F0}", breakSelected));
             Rect speedLineInset = speedMaxLine.pixelInset;
             speedLineInset.x = speedBar.pixelInset.x + speedWidth * speedMaximum[targetDisplayedCar] / 100;
             speedMaxLine.pixelInset = speedLineInset;
@@ -599,9 +599,9 @@ public class VehicleDisplayRotation : MonoBehaviour
                 Rect breakInset = breakBar.pixelInset;
                 breakInset.width = breakWidth * breakSelected / 100;
                 breakBar.pixelInset = breakInset;
-                speedLabel222.setString(string.Format("{0:F0}", speedSelected));
-                handlingLabel222.setString(string.Format("{0:F0}", handlingSelected));
-                breakLabel222.setString(string.Format("{0:F0}", breakSelected));
+                speedLabel.setString(string.Format("{0:F0}", speedSelected));
+                handlingLabel.setString(string.Format("{0:F0}", handlingSelected));
+                breakLabel.setString(string.Format("{0:F0}", breakSelected));
                 updateCash();
                 // Clearing selectedUpgrade before hiding the alert keeps the upgrade check in this
                 // same Update from reopening the alert.
