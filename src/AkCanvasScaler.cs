@@ -138,38 +138,38 @@ public class AkCanvasScaler : UnityEngine.MonoBehaviour
 		}
 		for (int i = 0; i < this.transform.childCount; i++)
 		{
-			RectTransform rectTransform2 = (RectTransform)this.transform.GetChild(i);
+			RectTransform rectTransform = (RectTransform)this.transform.GetChild(i);
 			switch (UI_SCALE_MODE)
 			{
 			case UiScaleMode.MatchWidth:
 				// Children above centre move by topVar and those below by bottomVar; a child
 				// exactly at 0 stays put.
-				if (!(rectTransform2.anchoredPosition.y <= 0))
+				if (!(rectTransform.anchoredPosition.y <= 0))
 				{
-					Vector2 anchoredPosition = rectTransform2.anchoredPosition;
-					anchoredPosition.y = rectTransform2.anchoredPosition.y + this.topVar;
-					rectTransform2.anchoredPosition = anchoredPosition;
+					Vector2 anchoredPosition = rectTransform.anchoredPosition;
+					anchoredPosition.y = rectTransform.anchoredPosition.y + this.topVar;
+					rectTransform.anchoredPosition = anchoredPosition;
 				}
-				if (!(rectTransform2.anchoredPosition.y >= 0))
+				if (!(rectTransform.anchoredPosition.y >= 0))
 				{
-					Vector2 anchoredPosition = rectTransform2.anchoredPosition;
-					anchoredPosition.y = rectTransform2.anchoredPosition.y + this.bottomVar;
-					rectTransform2.anchoredPosition = anchoredPosition;
+					Vector2 anchoredPosition = rectTransform.anchoredPosition;
+					anchoredPosition.y = rectTransform.anchoredPosition.y + this.bottomVar;
+					rectTransform.anchoredPosition = anchoredPosition;
 				}
 				break;
 			case UiScaleMode.MatchHeight:
 				// Children right of centre move by topVar and those left of it by bottomVar.
-				if (!(rectTransform2.anchoredPosition.x <= 0))
+				if (!(rectTransform.anchoredPosition.x <= 0))
 				{
-					Vector2 anchoredPosition = rectTransform2.anchoredPosition;
-					anchoredPosition.x = rectTransform2.anchoredPosition.x + this.topVar;
-					rectTransform2.anchoredPosition = anchoredPosition;
+					Vector2 anchoredPosition = rectTransform.anchoredPosition;
+					anchoredPosition.x = rectTransform.anchoredPosition.x + this.topVar;
+					rectTransform.anchoredPosition = anchoredPosition;
 				}
-				if (!(rectTransform2.anchoredPosition.x >= 0))
+				if (!(rectTransform.anchoredPosition.x >= 0))
 				{
-					Vector2 anchoredPosition = rectTransform2.anchoredPosition;
-					anchoredPosition.x = rectTransform2.anchoredPosition.x + this.bottomVar;
-					rectTransform2.anchoredPosition = anchoredPosition;
+					Vector2 anchoredPosition = rectTransform.anchoredPosition;
+					anchoredPosition.x = rectTransform.anchoredPosition.x + this.bottomVar;
+					rectTransform.anchoredPosition = anchoredPosition;
 				}
 				break;
 			}

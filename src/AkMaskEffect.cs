@@ -25,21 +25,21 @@ public class AkMaskEffect : UnityEngine.MonoBehaviour
 	public virtual void moveRight()
 	{
 		this.transform.position = new Vector3(actualPosition.x - shineAreaWidth / 2f, this.transform.position.y, this.transform.position.z);
-		Hashtable hashtable1 = iTween.Hash(new object[]
+		Hashtable moveArgs = iTween.Hash(new object[]
 		{
 			"position", new Vector3(actualPosition.x + shineAreaWidth / 2f, this.transform.position.y, this.transform.position.z), "time", shineDuration, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "moveLeft", "oncompletetarget"
 			, gameObject
 		});
-		iTween.MoveTo(this.transform.gameObject, hashtable1);
+		iTween.MoveTo(this.transform.gameObject, moveArgs);
 	}
 	/**/
 	public virtual IEnumerator moveLeft()
 	{
-		Hashtable hashtable1 = iTween.Hash(new object[]
+		Hashtable moveArgs = iTween.Hash(new object[]
 		{
 			"position", new Vector3(actualPosition.x - shineAreaWidth / 2f, this.transform.position.y, this.transform.position.z), "time", shineDuration, "easetype", iTween.EaseType.easeInOutSine
 		});
-		iTween.MoveTo(this.transform.gameObject, hashtable1);
+		iTween.MoveTo(this.transform.gameObject, moveArgs);
 		yield return new WaitForSeconds(shineDuration + shineDelay);
 		moveRight();
 	}
