@@ -50,7 +50,7 @@ public class AdjustGUI : UnityEngine.MonoBehaviour
 			TextArray1[y].pixelOffset = pixelOffset;
 			// From 1.5 times the reference width up, e.g. 720 pixels, the larger font is used and
 			// size grows with the width.
-			if (!(this.wmult < 1.5f))
+			if (this.wmult >= 1.5f)
 			{
 				TextArray1[y].font = BigFont1;
 				TextArray1[y].fontSize = (int)(TextArray1[y].fontSize * this.wmult);
@@ -66,7 +66,7 @@ public class AdjustGUI : UnityEngine.MonoBehaviour
 			pixelOffset.y = TextArray2[z].pixelOffset.y * this.hmult;
 			TextArray2[z].pixelOffset = pixelOffset;
 			// The second group swaps font but keeps its size.
-			if (!(this.wmult < 1.5f))
+			if (this.wmult >= 1.5f)
 			{
 				TextArray2[z].font = BigFont2;
 			}

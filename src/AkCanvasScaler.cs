@@ -59,21 +59,21 @@ public class AkCanvasScaler : UnityEngine.MonoBehaviour
 				case UiScaleMode.MatchWidth:
 					// Extents start at zero, so oldHighest is never below 0 and oldLowest never
 					// above 0.
-					if (!(this.oldHighest >= rectTransform.anchoredPosition.y + size.y / 2f))
+					if (this.oldHighest < rectTransform.anchoredPosition.y + size.y / 2f)
 					{
 						this.oldHighest = rectTransform.anchoredPosition.y + size.y / 2f;
 					}
-					if (!(this.oldLowest <= rectTransform.anchoredPosition.y - size.y / 2f))
+					if (this.oldLowest > rectTransform.anchoredPosition.y - size.y / 2f)
 					{
 						this.oldLowest = rectTransform.anchoredPosition.y - size.y / 2f;
 					}
 					break;
 				case UiScaleMode.MatchHeight:
-					if (!(this.oldHighest >= rectTransform.anchoredPosition.x + size.x / 2f))
+					if (this.oldHighest < rectTransform.anchoredPosition.x + size.x / 2f)
 					{
 						this.oldHighest = rectTransform.anchoredPosition.x + size.x / 2f;
 					}
-					if (!(this.oldLowest <= rectTransform.anchoredPosition.x - size.x / 2f))
+					if (this.oldLowest > rectTransform.anchoredPosition.x - size.x / 2f)
 					{
 						this.oldLowest = rectTransform.anchoredPosition.x - size.x / 2f;
 					}
@@ -95,21 +95,21 @@ public class AkCanvasScaler : UnityEngine.MonoBehaviour
 				{
 				case UiScaleMode.MatchWidth:
 					// Measures the same extents after scaling, in screen units.
-					if (!(this.newHighest >= rectTransform.anchoredPosition.y + size.y * this.usedmult / 2f))
+					if (this.newHighest < rectTransform.anchoredPosition.y + size.y * this.usedmult / 2f)
 					{
 						this.newHighest = rectTransform.anchoredPosition.y + size.y * this.usedmult / 2f;
 					}
-					if (!(this.newLowest <= rectTransform.anchoredPosition.y - size.y * this.usedmult / 2f))
+					if (this.newLowest > rectTransform.anchoredPosition.y - size.y * this.usedmult / 2f)
 					{
 						this.newLowest = rectTransform.anchoredPosition.y - size.y * this.usedmult / 2f;
 					}
 					break;
 				case UiScaleMode.MatchHeight:
-					if (!(this.newHighest >= rectTransform.anchoredPosition.x + size.x * this.usedmult / 2f))
+					if (this.newHighest < rectTransform.anchoredPosition.x + size.x * this.usedmult / 2f)
 					{
 						this.newHighest = rectTransform.anchoredPosition.x + size.x * this.usedmult / 2f;
 					}
-					if (!(this.newLowest <= rectTransform.anchoredPosition.x - size.x * this.usedmult / 2f))
+					if (this.newLowest > rectTransform.anchoredPosition.x - size.x * this.usedmult / 2f)
 					{
 						this.newLowest = rectTransform.anchoredPosition.x - size.x * this.usedmult / 2f;
 					}
@@ -144,13 +144,13 @@ public class AkCanvasScaler : UnityEngine.MonoBehaviour
 			case UiScaleMode.MatchWidth:
 				// Children above centre move by topVar and those below by bottomVar; a child
 				// exactly at 0 stays put.
-				if (!(rectTransform.anchoredPosition.y <= 0))
+				if (rectTransform.anchoredPosition.y > 0)
 				{
 					Vector2 anchoredPosition = rectTransform.anchoredPosition;
 					anchoredPosition.y = rectTransform.anchoredPosition.y + this.topVar;
 					rectTransform.anchoredPosition = anchoredPosition;
 				}
-				if (!(rectTransform.anchoredPosition.y >= 0))
+				if (rectTransform.anchoredPosition.y < 0)
 				{
 					Vector2 anchoredPosition = rectTransform.anchoredPosition;
 					anchoredPosition.y = rectTransform.anchoredPosition.y + this.bottomVar;
@@ -159,13 +159,13 @@ public class AkCanvasScaler : UnityEngine.MonoBehaviour
 				break;
 			case UiScaleMode.MatchHeight:
 				// Children right of centre move by topVar and those left of it by bottomVar.
-				if (!(rectTransform.anchoredPosition.x <= 0))
+				if (rectTransform.anchoredPosition.x > 0)
 				{
 					Vector2 anchoredPosition = rectTransform.anchoredPosition;
 					anchoredPosition.x = rectTransform.anchoredPosition.x + this.topVar;
 					rectTransform.anchoredPosition = anchoredPosition;
 				}
-				if (!(rectTransform.anchoredPosition.x >= 0))
+				if (rectTransform.anchoredPosition.x < 0)
 				{
 					Vector2 anchoredPosition = rectTransform.anchoredPosition;
 					anchoredPosition.x = rectTransform.anchoredPosition.x + this.bottomVar;

@@ -25,11 +25,11 @@ public class SmoothFollowCopy : UnityEngine.MonoBehaviour
 		}
 		// zCor is clamped to 0.5 to 98% of distance so the square root stays real and the height
 		// above zero.
-		if (!(zCor >= 0.5f))
+		if (zCor < 0.5f)
 		{
 			SmoothFollowCopy.zCor = 0.5f;
 		}
-		if (!(zCor <= distance * 0.98f))
+		if (zCor > distance * 0.98f)
 		{
 			SmoothFollowCopy.zCor = distance * 0.98f;
 		}

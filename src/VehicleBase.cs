@@ -14,11 +14,11 @@ public class VehicleBase : UnityEngine.MonoBehaviour
 	public virtual void Update()
 	{
 		// Spin decays by 0.01 per frame towards zero and stops there.
-		if (!(speed <= 0))
+		if (speed > 0)
 		{
 			speed = speed > 0.01f ? speed - 0.01f : 0;
 		}
-		if (!(speed >= 0))
+		if (speed < 0)
 		{
 			speed = speed < -0.01f ? speed + 0.01f : 0;
 		}
@@ -47,11 +47,11 @@ public class VehicleBase : UnityEngine.MonoBehaviour
 		Vector3 point = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 		// Dragging 5 pixels left gives speed 1; capped at plus or minus 5.
 		this.speed = (prevPoint.x - point.x) / 5;
-		if (!(speed <= 5))
+		if (speed > 5)
 		{
 			speed = 5;
 		}
-		if (!(speed >= -5))
+		if (speed < -5)
 		{
 			speed = -5;
 		}

@@ -240,13 +240,13 @@ public class VehicleDisplayRotation : MonoBehaviour
         upgradePrice[1] = (int)(((speedSelected - speedPercent[targetDisplayedCar]) / 5 + 1) * 500);
         upgradePrice[2] = (int)(((handlingSelected - handlingPercent[targetDisplayedCar]) / 5 + 1) * 500);
         upgradePrice[3] = (int)(((breakSelected - breakPercent[targetDisplayedCar]) / 5 + 1) * 500);
-        // A price of -1 marks a stat that has reached its maximum; the negated comparison also
-        // catches a stat saved above the maximum.
-        if (!(speedSelected < speedMaximum[targetDisplayedCar]))
+        // A price of -1 marks a stat that has reached its maximum; the >= comparison also catches
+        // a stat saved above the maximum.
+        if (speedSelected >= speedMaximum[targetDisplayedCar])
             upgradePrice[1] = -1;
-        if (!(handlingSelected < handlingMaximum[targetDisplayedCar]))
+        if (handlingSelected >= handlingMaximum[targetDisplayedCar])
             upgradePrice[2] = -1;
-        if (!(breakSelected < breakMaximum[targetDisplayedCar]))
+        if (breakSelected >= breakMaximum[targetDisplayedCar])
             upgradePrice[3] = -1;
     }
 
@@ -381,11 +381,11 @@ public class VehicleDisplayRotation : MonoBehaviour
             upgradePrice[1] = (int)(((speedSelected - speedPercent[targetDisplayedCar]) / 5 + 1) * 500);
             upgradePrice[2] = (int)(((handlingSelected - handlingPercent[targetDisplayedCar]) / 5 + 1) * 500);
             upgradePrice[3] = (int)(((breakSelected - breakPercent[targetDisplayedCar]) / 5 + 1) * 500);
-            if (!(speedSelected < speedMaximum[targetDisplayedCar]))
+            if (speedSelected >= speedMaximum[targetDisplayedCar])
                 upgradePrice[1] = -1;
-            if (!(handlingSelected < handlingMaximum[targetDisplayedCar]))
+            if (handlingSelected >= handlingMaximum[targetDisplayedCar])
                 upgradePrice[2] = -1;
-            if (!(breakSelected < breakMaximum[targetDisplayedCar]))
+            if (breakSelected >= breakMaximum[targetDisplayedCar])
                 upgradePrice[3] = -1;
             Rect speedInset = speedBar.pixelInset;
             speedInset.width = speedWidth * speedSelected / 100;
@@ -584,11 +584,11 @@ public class VehicleDisplayRotation : MonoBehaviour
                 upgradePrice[1] = (int)(((speedSelected - speedPercent[targetDisplayedCar]) / 5 + 1) * 500);
                 upgradePrice[2] = (int)(((handlingSelected - handlingPercent[targetDisplayedCar]) / 5 + 1) * 500);
                 upgradePrice[3] = (int)(((breakSelected - breakPercent[targetDisplayedCar]) / 5 + 1) * 500);
-                if (!(speedSelected < speedMaximum[targetDisplayedCar]))
+                if (speedSelected >= speedMaximum[targetDisplayedCar])
                     upgradePrice[1] = -1;
-                if (!(handlingSelected < handlingMaximum[targetDisplayedCar]))
+                if (handlingSelected >= handlingMaximum[targetDisplayedCar])
                     upgradePrice[2] = -1;
-                if (!(breakSelected < breakMaximum[targetDisplayedCar]))
+                if (breakSelected >= breakMaximum[targetDisplayedCar])
                     upgradePrice[3] = -1;
                 Rect speedInset = speedBar.pixelInset;
                 speedInset.width = speedWidth * speedSelected / 100;
@@ -834,9 +834,9 @@ public class VehicleDisplayRotation : MonoBehaviour
         // Dragging left turns the car one way and dragging right the other; a 40-pixel move gives
         // 8, clamped to 5 degrees per event.
         speed = (prevPoint.x - point.x) / 5;
-        if (!(speed <= 5f))
+        if (speed > 5f)
             speed = 5;
-        if (!(speed >= -5f))
+        if (speed < -5f)
             speed = -5;
         transform.Rotate(0f, speed, 0f);
         // Vertical drag shifts zCor by one twentieth of the pixel movement; a 40-pixel move
