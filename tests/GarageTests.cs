@@ -1,4 +1,4 @@
-// The garage screen's jobs: start-up, browsing, buying cars, paint, tyres, upgrades, turning and leaving.
+// The garage screen: start-up, browsing, buying cars, paint, tyres, upgrades, turning and leaving.
 using UnityEngine;
 using Xunit;
 
